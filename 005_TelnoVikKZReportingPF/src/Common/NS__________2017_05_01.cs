@@ -1,0 +1,20 @@
+namespace TelnoVik.KZ.Reporting.PF.Common
+{
+    /// <summary>
+    /// Namespaces for the 2017-05-01 format, but using the 2017-08-21 and later type namespaces.
+    /// </summary>
+    public class NS_СЗВ_КОРР_2017_05_01
+	{
+		public const string RepType = "СЗВ-КОРР";
+		public const string Version = "2017-05-01";
+		
+		public const string DefaultNS = "http://пф.рф/ВС/СЗВ-КОРР/2017-05-01";
+
+		public const string УТ = "http://пф.рф/УТ/2017-08-21";
+		public const string АФ = "http://пф.рф/АФ/2017-08-21";
+		public const string АФ2 = "http://пф.рф/АФ/2017-08-21";
+		public const string ВС = "http://пф.рф/ВС/типы/2017-10-23";
+		public const string РВ = "http://пф.рф/ВС/РВ/типы/2017-12-27";
+		public const string ИС = "http://пф.рф/ВС/ИС/типы/2017-09-11";
+	}
+}

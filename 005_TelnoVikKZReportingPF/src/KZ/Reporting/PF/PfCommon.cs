@@ -1,0 +1,12 @@
+namespace KZ.Reporting.PF
+{
+    /// <summary>
+    /// Empty class with no members; nothing in these files refers to it.
+    /// </summary>
+    public class PfCommon
+    {
+        public PfCommon()
+        {
+        }
+    }
+}

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
-using TelnoVik.KZ.Core.Helpers;
 using ReportSerializer.Attributes;
 using TelnoVik.KZ.Core.Reporting;
 
@@ -110,13 +109,18 @@ namespace TelnoVik.KZ.Reporting.PF.Common
                         default: result = CreateForConstNSType(typeof(NS_ЗППВ_2018_10_19)); break;
                     }
                     break;
-                // АДВ-2 has no case here, so it falls to the default branch and comes back with
-                // the СЗВ-М namespaces and an empty RepType.
                 case NS_АДВ_1_2019_04_19.RepType:
                     switch (version)
                     {
                         case NS_АДВ_1_2019_04_19.Version: result = CreateForConstNSType(typeof(NS_АДВ_1_2019_04_19)); break;
                         default: result = CreateForConstNSType(typeof(NS_АДВ_1_2019_04_19)); break;
+                    }
+                    break;
+                case NS_АДВ_2_2019_04_19.RepType:
+                    switch (version)
+                    {
+                        case NS_АДВ_2_2019_04_19.Version: result = CreateForConstNSType(typeof(NS_АДВ_2_2019_04_19)); break;
+                        default: result = CreateForConstNSType(typeof(NS_АДВ_2_2019_04_19)); break;
                     }
                     break;
                 default:

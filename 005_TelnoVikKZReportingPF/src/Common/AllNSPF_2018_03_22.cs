@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TelnoVik.KZ.Core;
-using TelnoVik.KZ.Core.Helpers;
 using TelnoVik.KZ.Core.Reporting;
 using ReportSerializer.Attributes;
 using ReportSerializer.ReportReading.ContentReaders;

@@ -38,12 +38,12 @@ namespace TelnoVik.KZ.Reporting.PF.Zppv
 			IKch kch = ls.Kch(0);
 			pData.FIO = new FIO
 			{
-				Surname = kch.GetValue(KchNum.FM).Value,
-				Name = kch.GetValue(KchNum.NAME).Value,
-				Patronymic = kch.GetValue(KchNum.FAD).Value,
+				Surname = kch.GetValue(KchNum.Фамилия).Value,
+				Name = kch.GetValue(KchNum.Имя).Value,
+				Patronymic = kch.GetValue(KchNum.Отчество).Value,
 			};
-			pData.SNILS = kch.GetValue(KchNum.SS).Value; 
-			pData.BirthDay = DateTimeHelpers.ToKDate(kch.GetValue(KchNum.RD).Value); 
+			pData.SNILS = kch.GetValue(KchNum.СтраховойНомерПФР).Value; 
+			pData.BirthDay = DateTimeHelpers.ToKDate(kch.GetValue(KchNum.ДатаРождения).Value); 
 
 			// Returns a serialized copy so later edits to the returned object do not touch pData.
 			return pData.Clone();

@@ -13,6 +13,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
     using TelnoVik.KZ.Core;
     using TelnoVik.KZ.Core.Reporting;
     using TelnoVik.KZ.OfficeInterop;
+    using TelnoVik.KZ.Reporting.PF.Common;
 
     using usefulLib;
 
@@ -39,7 +40,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
             ILSData lsData = this.ManagersCommon.LSList.GetGlobalLSData();
             data.Tn = lsData.Tn;
             data.LsId = lsData.Id;
-            data.Surname = lsData.Kch(0).GetValue(KchNum._2).Value;
+            data.Surname = lsData.Kch(0).GetValue(KchNum.Фамилия).Value;
             int minMonth = this.ReportCommon.DateBegin.ToAbsMonth();
             int maxMonth = this.ReportCommon.DateEnd.ToAbsMonth();
             // Only rows with a code short name count; each monthly element is kept when its

@@ -5,6 +5,7 @@ using System.Text;
 using TelnoVik.KZ.Core;
 using TelnoVik.KZ.Core.Reporting;
 using TelnoVik.KZ.OfficeInterop;
+using TelnoVik.KZ.Reporting.PF.Common;
 using TelnoVik.KZ.Common;
 using TelnoVik.KZ.Common.Utilities;
 using ReportSerializer;
@@ -30,7 +31,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
 			var personInfo = ManagersCommon.LSList.GetGlobalLSData();
 			persData.Tn = personInfo.Tn;
 			persData.LsId = personInfo.Id;
-			persData.Surname = personInfo.Kch(0).GetValue(KchNum.k117).Value;
+			persData.Surname = personInfo.Kch(0).GetValue(KchNum.Фамилия).Value;
 			int minMonth = DateTimeHelpers.ToAbsMonth(ReportCommon.DateBegin);
 			int maxMonth = DateTimeHelpers.ToAbsMonth(ReportCommon.DateEnd);
 			// Only rows with a code and only month entries inside the report period count; entries
@@ -196,7 +197,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
 				using (var progress = new Progress((uint)(personsCount + 1), "Печать отчета"))
 				{
 					var summSheet = workbook.GetWorksheet(1);
-					summSheet.Range("E5:N5").FillWith(ReportData.OrgInn, '-', PrintHelpers.Alignment.Centered);
+					summSheet.Range("E5:N5").FillWith(ReportData.OrgInn, '-', PrintHelpers.Alignment.Center);
 					summSheet.Range("S8").Value = ReportData.PersCount;
 					summSheet.Range("S10").Value = ReportData.TotalSum;
 					if (progress.Increment())

@@ -24,7 +24,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
 		{
 			public IKeysHelper<int> CreateKeysHelper(IPrnTable table)
 			{
-				return new KeysHelperTN("C_FIO", null);
+				return new KeysHelperTN("C_FIO");
 			}
 
 			public TableManagerBase<int> CreateTableManager(ReportCommon repCommon, IKeysHelper<int> keysHelper)

@@ -4,13 +4,13 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml;
-using KZ.Reporting.Demo3.CommonClasses;
 using ReportSerializer.ReportWriting;
 using TelnoVik.KZ.Common;
 using TelnoVik.KZ.Common.Utilities;
 using TelnoVik.KZ.Core;
 using TelnoVik.KZ.Core.Reporting;
 using TelnoVik.KZ.OfficeInterop;
+using TelnoVik.KZ.Reporting.PF.Common;
 using usefulLib;
 
 namespace TelnoVik.KZ.Reporting.Demo3

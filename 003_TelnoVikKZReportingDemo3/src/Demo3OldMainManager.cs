@@ -1,4 +1,3 @@
-using KZ.Reporting.Demo3.CommonClasses;
 using TelnoVik.KZ.Core.Reporting;
 using System;
 using usefulLib;
@@ -37,7 +36,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
             /// </summary>
             public IKeysHelper<int> CreateKeysHelper(IPrnTable table)
             {
-                return new KeysHelperTN("C_FIO", null);
+                return new KeysHelperTN("C_FIO");
             }
 
             public TableManagerBase<int> CreateTableManager(ReportCommon repCommon, IKeysHelper<int> keysHelper)

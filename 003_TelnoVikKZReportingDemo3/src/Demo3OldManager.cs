@@ -1,4 +1,3 @@
-using KZ.Reporting.Demo3.CommonClasses;
 using TelnoVik.KZ.Core.Reporting;
 using System.Runtime.InteropServices;
 

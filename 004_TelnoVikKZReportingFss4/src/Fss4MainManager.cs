@@ -24,7 +24,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
             {
                 // Keys people by the "C_FIO" column, the same field Fss4PersonData.Tn reads and
                 // writes; the two must stay in step.
-                return new KeysHelperTN("C_FIO", null);
+                return new KeysHelperTN("C_FIO");
             }
 
             public TableManagerBase<int> CreateTableManager(ReportCommon repCommon, IKeysHelper<int> keysHelper)

@@ -21,8 +21,8 @@ namespace TelnoVik.KZ.Reporting.Fss4
         /// </summary>
         public Fss4PersonData Clone()
         {
-            return (Fss4PersonData) XmlSerialization.GenericSerializer<Fss4PersonData>.Deserialize(
-                                          XmlSerialization.GenericSerializer<Fss4PersonData>.Serialize(this));
+            return (Fss4PersonData) Common.XmlSerialization.GenericSerializer<Fss4PersonData>.Deserialize(
+                                          Common.XmlSerialization.GenericSerializer<Fss4PersonData>.Serialize(this));
         }
 
         #endregion

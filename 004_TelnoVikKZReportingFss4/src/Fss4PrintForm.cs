@@ -1,6 +1,7 @@
 using System;
 using TelnoVik.KZ.Core;
 using TelnoVik.KZ.OfficeInterop;
+using TelnoVik.KZ.Reporting.PF.Common;
 using usefulLib;
 
 namespace TelnoVik.KZ.Reporting.Fss4
@@ -224,7 +225,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
             sh.Range("FC2:FK2").FillWith("003", 3, '-', PrintHelpers.Alignment.Right);
             if (hostOrgTable == null) return;
             int r = 17, cnt = 1;
-            foreach (var hostOrg in hostOrgTable.Rows)
+            foreach (Fss4HostOrgRow hostOrg in hostOrgTable.Rows)
             {
                 sh.Range(string.Format("A{0}", r)).Value = cnt;
                 sh.Range(string.Format("F{0}", r)).Value = hostOrg.FssRegNomHostOrg;

@@ -1,7 +1,4 @@
-using KZClasses;
 using TelnoVik.KZ.Common;
-using KZClasses.Report;
-using PFClasses;
 using ReportSerializer.Attributes;
 using TelnoVik.KZ.Core;
 using TelnoVik.KZ.Core.Reporting;
@@ -9,7 +6,6 @@ using TelnoVik.KZ.OfficeInterop;
 using TelnoVik.KZ.Reporting.Adv.Common;
 using TelnoVik.KZ.Reporting.PF;
 using TelnoVik.KZ.Reporting.PF.Common;
-using TelnoVik.KZ.Reporting.PF.Common.Stubs.Pf;
 using usefulLib;
 using RepClasses = TelnoVik.KZ.Core.Reporting;
 using PFCommon = TelnoVik.KZ.Reporting.PF.Common;

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using KZClasses;
 using TelnoVik.KZ.Common;
-using KZClasses.Report;
-using PFClasses;
 using ReportSerializer.Attributes;
 using TelnoVik.KZ.Core;
 using TelnoVik.KZ.Core.Reporting;
@@ -11,7 +8,6 @@ using TelnoVik.KZ.OfficeInterop;
 using TelnoVik.KZ.Reporting.Adv.Common;
 using TelnoVik.KZ.Reporting.PF;
 using TelnoVik.KZ.Reporting.PF.Common;
-using TelnoVik.KZ.Reporting.PF.Common.Stubs.Pf;
 using usefulLib;
 using RepClasses = TelnoVik.KZ.Core.Reporting;
 using PFCommon = TelnoVik.KZ.Reporting.PF.Common;
@@ -86,33 +82,33 @@ namespace TelnoVik.KZ.Reporting.Adv.Adv2
             var kch = ls.Kch();
             data.FIO = new FIO
                            {
-                               Surname = kch.GetValue(KchNum.Surname).Value,
-                               Name = kch.GetValue(KchNum.Name).Value,
-                               Patronymic = kch.GetValue(KchNum.Patronymic).Value,
+                               Surname = kch.GetValue(KchNum.Фамилия).Value,
+                               Name = kch.GetValue(KchNum.Имя).Value,
+                               Patronymic = kch.GetValue(KchNum.Отчество).Value,
                            };
             // ChangedFIO starts as a separate copy of the current name, so editing the new name
             // leaves FIO, which goes into the XML header, untouched.
             data.ChangedFIO = new FIO
                                {
-                                   Surname = kch.GetValue(KchNum.Surname).Value,
-                                   Name = kch.GetValue(KchNum.Name).Value,
-                                   Patronymic = kch.GetValue(KchNum.Patronymic).Value,
+                                   Surname = kch.GetValue(KchNum.Фамилия).Value,
+                                   Name = kch.GetValue(KchNum.Имя).Value,
+                                   Patronymic = kch.GetValue(KchNum.Отчество).Value,
                                };
-            data.SNILS = kch.GetValue(KchNum.Snils).Value;
+            data.SNILS = kch.GetValue(KchNum.СтраховойНомерПФР).Value;
             // Gender is upper-cased here, so later comparisons and output see the same case.
-            data.Gender = kch.GetValue(KchNum.Sex).Value.ToUpper();
-            data.BirthDay = DateTimeHelpers.ToKDate(kch.GetValue(KchNum.Birthday).Value);
-            data.BirthCountry = kch.GetValue(KchNum.BirthCountry).Value;
-            data.BirthRegion = kch.GetValue(KchNum.BirthReg).Value;
-            data.BirthDistrict = kch.GetValue(KchNum.BirthRaion).Value;
-            data.BirthCity = kch.GetValue(KchNum.BirthCity).Value;
+            data.Gender = kch.GetValue(KchNum.Пол).Value.ToUpper();
+            data.BirthDay = DateTimeHelpers.ToKDate(kch.GetValue(KchNum.ДатаРождения).Value);
+            data.BirthCountry = kch.GetValue(KchNum.ГородРождения_Страна).Value;
+            data.BirthRegion = kch.GetValue(KchNum.ГородРождения_Регион).Value;
+            data.BirthDistrict = kch.GetValue(KchNum.ГородРождения_Район).Value;
+            data.BirthCity = kch.GetValue(KchNum.ГородРождения_Город).Value;
             // Citizenship is stored as a number; the printing code treats 0 as not filled in.
-            data.CitizenShip = kch.GetValue(KchNum.Citizen).Value.ToInt();
-            data.RegistrationAddress = kch.GetValue(KchNum.RegAdr).Value;
-            data.ForeignAddress = kch.GetValue(KchNum.FLVP1).Value;
-            data.ActualAddress = kch.GetValue(KchNum.LivAdr).Value;
-            data.Phone = kch.GetValue(KchNum.HomePhone).Value;
-            data.Passport = kch.GetValue(KchNum.Passport).Value;
+            data.CitizenShip = kch.GetValue(KchNum.Гражданство).Value.ToInt();
+            data.RegistrationAddress = kch.GetValue(KchNum.РегАдрес).Value;
+            data.ForeignAddress = kch.GetValue(KchNum.ЗагранАдрес).Value;
+            data.ActualAddress = kch.GetValue(KchNum.ФактАдрес).Value;
+            data.Phone = kch.GetValue(KchNum.Телефон).Value;
+            data.Passport = kch.GetValue(KchNum.Паспорт).Value;
 
             // Returns a deep copy made by serialization, so the caller never shares objects with
             // this builder.

@@ -27,7 +27,7 @@ namespace TelnoVik.KZ.Reporting.Adv.Adv2
             public IKeysHelper<int> CreateKeysHelper(IPrnTable table)
             {
                 // Rows are keyed by personnel number, with the C_FIO column shown for each key.
-                return new KeysHelperTN("C_FIO", null);
+                return new KeysHelperTN("C_FIO");
             }
 
             public TableManagerBase<int> CreateTableManager(ReportCommon repCommon, IKeysHelper<int> keysHelper)

@@ -1,13 +1,9 @@
 using System.Runtime.InteropServices;
 using System.Xml.Serialization;
-using KZClasses;
-using PFClasses;
 using TelnoVik.KZ.Common.XmlSerialization;
 using TelnoVik.KZ.Core;
 using TelnoVik.KZ.Core.Reporting;
 using TelnoVik.KZ.Reporting.Adv.Common;
-using TelnoVik.KZ.Reporting.PF.Common.Stubs.Pf;
-using FioOld = TelnoVik.KZ.Reporting.PF.Common.Stubs.Pf.ФИО;
 
 namespace TelnoVik.KZ.Reporting.Adv.Adv2
 {

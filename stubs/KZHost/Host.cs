@@ -37,12 +37,6 @@ namespace KZHost
                 OfficeService = Office
             };
             Table = new PrnTable();
-            foreach (var row in _data.Elements("TableRow"))
-            {
-                var index = Table.AddRow();
-                foreach (var field in row.Attributes())
-                    Table.SetField(index, field.Name.LocalName, field.Value);
-            }
             ReportCommon = new ReportCommon
             {
                 MainId = (string)_data.Attribute("MainId"),
@@ -79,8 +73,9 @@ namespace KZHost
 
         /// <summary>
         /// The persons the user entered or edited for this report (Persons Report="...": serialized
-        /// person data, or with FromTable="true" the table rows as the persons' fields) go in through
-        /// AddPerson; without them every employee's account is selected in turn and AddCurrentPerson asked.
+        /// person data, or TableRow elements: rows of the report's table, whose fields are the
+        /// persons' fields) go in through AddPerson; without them every employee's account is
+        /// selected in turn and AddCurrentPerson asked.
         /// </summary>
         public void FormPersons(string mainManagerName, dynamic manager)
         {
@@ -92,20 +87,23 @@ namespace KZHost
                 return;
             }
             Type personType = ((object)manager).GetType().GetMethod("AddPerson").GetParameters()[0].ParameterType;
-            if ((bool?)entered.Attribute("FromTable") == true)
-            {
-                for (var row = 0; row < Table.RowsCount; row++)
-                {
-                    dynamic person = Activator.CreateInstance(personType);
-                    foreach (var field in _data.Elements("TableRow").ElementAt(row).Attributes())
-                        person.Fields[field.Name.LocalName] = Table.GetField(row, field.Name.LocalName);
-                    manager.AddPerson(person);
-                }
-                return;
-            }
             var serializer = new XmlSerializer(personType);
-            foreach (var person in entered.Elements())
-                manager.AddPerson((dynamic)serializer.Deserialize(person.CreateReader()));
+            foreach (var element in entered.Elements())
+            {
+                if (element.Name != "TableRow")
+                {
+                    manager.AddPerson((dynamic)serializer.Deserialize(element.CreateReader()));
+                    continue;
+                }
+                var row = Table.AddRow();
+                dynamic person = Activator.CreateInstance(personType);
+                foreach (var field in element.Attributes())
+                {
+                    Table.SetField(row, field.Name.LocalName, field.Value);
+                    person.Fields[field.Name.LocalName] = field.Value;
+                }
+                manager.AddPerson(person);
+            }
         }
 
         /// <summary>

@@ -1,8 +1,11 @@
 // Stand-in for the host payroll program's script modules: the functions the reports call through
 // the script machine. The host's scripts reach the reports' objects late bound, as these do.
 using System.Collections;
+using System.Linq;
 using System.Xml.Linq;
+using System.Xml.Serialization;
 using TelnoVik.KZ.Core.Utilities;
+using TelnoVik.KZ.Reporting.Fss4;
 using XMachineLib;
 
 namespace KZHost
@@ -16,6 +19,37 @@ namespace KZHost
             machine.Register(@"forms\demo3", "Demo3New_SumDict", args => SumDict((IDictionaryS)args[0]));
             machine.Register(@"forms\demo3", "Demo3New_ListToDict", args => ListToDict(args[0], (IDictionaryS)args[1]));
             machine.Register(@"forms\demo3", "Demo3New_DictToList", args => DictToList(args[0], (IListS)args[1]));
+            // forms\fss4_new: fills the 4-ФСС sections, here from the host data's Fss4 element.
+            machine.Register(@"forms\fss4_new", "Fss4FillReportData", args => Fss4FillReportData(hostData, (Fss4ReportData)args[1]));
+        }
+
+        /// <summary>
+        /// Puts the payroll's sections into the report data, in the report's quarter, and the
+        /// title's head counts and correction number.
+        /// </summary>
+        private static object Fss4FillReportData(XElement hostData, Fss4ReportData data)
+        {
+            var source = (Fss4ReportData)new XmlSerializer(typeof(Fss4ReportData)).Deserialize(hostData.Element("Fss4").Elements().Single().CreateReader());
+            data.Title.CorrNum = source.Title.CorrNum;
+            data.Title.Ssch = source.Title.Ssch;
+            data.Title.ChEmployeesInvalid = source.Title.ChEmployeesInvalid;
+            data.Title.ChEmployeesHarmful = source.Title.ChEmployeesHarmful;
+            data.Basis = source.Basis;
+            data.HostOrgTable = source.HostOrgTable;
+            data.TaxCalculation = source.TaxCalculation;
+            data.Costs = source.Costs;
+            data.Injured = source.Injured;
+            data.AttestRm = source.AttestRm;
+            data.Ske = source.Ske;
+            data.DopOtchet = source.DopOtchet;
+            data.Basis.IsFirstQuarter = data.IsFirstQuarter;
+            if (data.HostOrgTable != null)
+                data.HostOrgTable.IsFirstQuarter = data.IsFirstQuarter;
+            if (data.TaxCalculation != null)
+                data.TaxCalculation.IsFirstQuarter = data.IsFirstQuarter;
+            if (data.Ske != null)
+                data.Ske.IsFirstQuarter = data.IsFirstQuarter;
+            return null;
         }
 
         /// <summary>The total of a list of code sums.</summary>

@@ -141,6 +141,11 @@ namespace TelnoVik.Tests.Reports
             Assert.Equal(5240.5, (double)host.XMachine.Call("Demo3New_SumDict", dict), 6);
             host.XMachine.UnloadModule(@"forms\demo3");
             Assert.Throws<InvalidOperationException>(() => host.XMachine.Call("Demo3New_SumList", list));
+
+            manager.RemovePerson(2);
+            var data = manager.GenerateReportData();
+            Assert.Equal(2, data.PersCount);
+            Assert.Equal(3240.0, data.TotalSum, 6);
         }
 
         [Fact]

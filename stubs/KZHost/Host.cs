@@ -21,7 +21,6 @@ namespace KZHost
         public Host(string hostDataPath, string outputFolder)
         {
             _data = XDocument.Load(hostDataPath).Root;
-            var installFolder = InstallFolder;
             LSList = new HostLSList(_data.Elements("Employee"));
             XMachine = new XMachine();
             HostScripts.Register(XMachine, _data);
@@ -33,7 +32,7 @@ namespace KZHost
                 References = new HostReferences(_data),
                 ScriptService = new HostScriptService(),
                 XMachine = XMachine,
-                Options = new HostOptions(_data, installFolder),
+                Options = new HostOptions(_data, InstallFolder),
                 OfficeService = Office
             };
             Table = new PrnTable();

@@ -248,10 +248,10 @@ namespace TelnoVik.KZ.Reporting.Fss4
                 // current row is inserted below it before the next organisation is written, and no
                 // spare row is added after the last one. With 10 rows, rows 25 and 26 are created,
                 // while rows 9 and 10 are written to rows 25 and 26.
-                if (r >= 25 && cnt < hostOrgTable.Rows.Count)
+                if (r >= 25 && cnt <= hostOrgTable.Rows.Count)
                 {
-                    sh.InsertRows(r + 1, 1);
-                    sh.Row(r).CopyTo(sh.Row(r + 1));
+                    sh.InsertRows(r, 1);
+                    sh.Row(r - 1).CopyTo(sh.Row(r));
                 }
             }
         }

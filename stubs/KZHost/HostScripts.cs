@@ -25,15 +25,14 @@ namespace KZHost
 
         /// <summary>
         /// Puts the payroll's sections into the report data, in the report's quarter, and the
-        /// title's head counts and correction number.
+        /// title the user filled in, in the report's year and quarter.
         /// </summary>
         private static object Fss4FillReportData(XElement hostData, Fss4ReportData data)
         {
             var source = (Fss4ReportData)new XmlSerializer(typeof(Fss4ReportData)).Deserialize(hostData.Element("Fss4").Elements().Single().CreateReader());
-            data.Title.CorrNum = source.Title.CorrNum;
-            data.Title.Ssch = source.Title.Ssch;
-            data.Title.ChEmployeesInvalid = source.Title.ChEmployeesInvalid;
-            data.Title.ChEmployeesHarmful = source.Title.ChEmployeesHarmful;
+            source.Title.Year = data.Title.Year;
+            source.Title.Quarter = data.Title.Quarter;
+            data.Title = source.Title;
             data.Basis = source.Basis;
             data.HostOrgTable = source.HostOrgTable;
             data.TaxCalculation = source.TaxCalculation;

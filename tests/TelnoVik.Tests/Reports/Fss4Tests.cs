@@ -85,7 +85,7 @@ namespace TelnoVik.Tests.Reports
             Assert.Equal("ООО РОМАШКА", (string)title.Attribute("NAME"));
             Assert.Equal("101000,МОСКВА Г,МОСКВА Г,МЯСНИЦКАЯ УЛ,ДОМ 10,КОРПУС (СТРОЕНИЕ) 1,КВАРТИРА (ОФИС) 5", (string)title.Attribute("CADDR"));
             Assert.Null(title.Attribute("NumCorr"));
-            Assert.Null(title.Attribute("LIKV"));
+            Assert.Equal("2 1 1 2 ДОВЕРЕННОСТЬ № 5 ОТ 10.01.2019", string.Join(" ", new[] { "NumDot", "LIKV", "BO_IF", "Upoln", "UpolnDoc" }.Select(a => (string)title.Attribute(a))));
             var info = root.Element(F4 + "F4INFO");
             Assert.Equal("7500.5", (string)info.Attribute("NC"));
             Assert.Null(info.Attribute("NC2"));
@@ -144,6 +144,13 @@ namespace TelnoVik.Tests.Reports
             Assert.Equal("I квартал", HostHelper.Cell(sheets[6], "CM12"));
             Assert.Equal("Кузнецов Павел Андреевич", HostHelper.Cell(sheets[6], "EC33"));
             Assert.Equal("12000", HostHelper.Cell(sheets[6], "GI23"));
+
+            folder = HostHelper.NewFolder();
+            book = HostHelper.Create(folder, d => d.Descendants("HostOrgTable").Elements("Rows").Last().Remove()).Run("Fss4MainManager", folder)[1];
+            var hostOrgSheet = HostHelper.Sheet(book, 3);
+            Assert.Equal("9", HostHelper.Cell(hostOrgSheet, "A25"));
+            Assert.Equal("Итого", HostHelper.Cell(hostOrgSheet, "A26"));
+            Assert.Single(hostOrgSheet.Descendants(SpreadsheetWorkbook.Ss + "Data"), c => c.Value == "Итого");
         }
 
         [Fact]

@@ -79,7 +79,8 @@ namespace ReportSerializer.ReportWriting
 
             public void WriteValue(string value)
             {
-                _writer.WriteString(value);
+                if (!string.IsNullOrEmpty(value))
+                    _writer.WriteString(value);
             }
 
             public void WriteContent(object data)
@@ -92,7 +93,7 @@ namespace ReportSerializer.ReportWriting
                 }
                 if (data is string || data.GetType().IsPrimitive || data is Enum || data is decimal)
                 {
-                    _writer.WriteString(_owner.FormatValue(data));
+                    WriteValue(_owner.FormatValue(data));
                     return;
                 }
                 var values = WrittenProperties(data).ToList();

@@ -109,5 +109,11 @@ namespace TelnoVik.Tests.Serializer
                 new ReportWriter(false).Write(new SampleHead { COUNT = 3, Name = "abc" }, writer);
             Assert.Equal("<SampleHead SUM=\"0\" COUNT=\"3\"><Name>abc</Name></SampleHead>", sb.ToString());
         }
+
+        [Fact]
+        public void AnEmptyStringValue_IsWrittenAsAnEmptyElement()
+        {
+            Assert.Equal("<SampleHead SUM=\"0\"><Name /></SampleHead>", Write(new SampleHead { Name = "" }));
+        }
     }
 }

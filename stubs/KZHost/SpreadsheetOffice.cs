@@ -245,7 +245,8 @@ namespace KZHost
                 value is Enum ? Convert.ToInt64(value).ToString() : Convert.ToString(value, CultureInfo.InvariantCulture));
         }
 
-        private static Tuple<int, int> ParseA1(string a1)
+        /// <summary>The (row, column) of an A1 address.</summary>
+        public static Tuple<int, int> ParseA1(string a1)
         {
             var letters = new string(a1.TakeWhile(char.IsLetter).ToArray());
             var column = letters.ToUpperInvariant().Aggregate(0, (n, ch) => n * 26 + ch - 'A' + 1);

@@ -54,12 +54,10 @@ namespace TelnoVik.Tests
         /// <summary>The text of the cell at an A1 address, null when it is empty.</summary>
         public static string Cell(XElement sheet, string a1)
         {
-            var letters = new string(a1.TakeWhile(char.IsLetter).ToArray());
-            var column = letters.Aggregate(0, (n, ch) => n * 26 + ch - 'A' + 1);
-            var row = int.Parse(a1.Substring(letters.Length));
+            var cell = SpreadsheetWorksheet.ParseA1(a1);
             var ss = SpreadsheetWorkbook.Ss;
-            return sheet.Descendants(ss + "Row").Where(r => (int)r.Attribute(ss + "Index") == row)
-                .Elements(ss + "Cell").Where(c => (int)c.Attribute(ss + "Index") == column)
+            return sheet.Descendants(ss + "Row").Where(r => (int)r.Attribute(ss + "Index") == cell.Item1)
+                .Elements(ss + "Cell").Where(c => (int)c.Attribute(ss + "Index") == cell.Item2)
                 .Select(c => c.Value).FirstOrDefault();
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Xml;
 using System.Xml.Serialization;
 using TelnoVik.KZ.Common.XmlSerialization;
 using Xunit;
@@ -41,7 +42,11 @@ namespace TelnoVik.Tests.Common
             {
                 Counts = new SerializableDictionary<string, int> { { "a", 1 }, { "б", 2 } },
                 Rates = new SerializableDictionary<int, double> { { 3, 1.5 } },
-                Dates = new SerializableDictionary<string, DateTime> { { "d", new DateTime(2019, 4, 15, 10, 30, 0) } },
+                Dates = new SerializableDictionary<string, DateTime>
+                {
+                    { "d", new DateTime(2019, 4, 15, 10, 30, 0) },
+                    { "ms", new DateTime(2019, 4, 15, 10, 30, 0, 250, DateTimeKind.Utc) },
+                },
                 Points = new SerializableDictionary<string, Point> { { "p", new Point { X = 1, Y = 2 } } },
             };
 
@@ -55,6 +60,14 @@ namespace TelnoVik.Tests.Common
             Assert.Equal(1.5, back.Rates[3]);
             Assert.Equal(new DateTime(2019, 4, 15, 10, 30, 0), back.Dates["d"]);
             Assert.Equal(2, back.Points["p"].Y);
+            Assert.Equal(250, back.Dates["ms"].Millisecond);
+            Assert.Equal(DateTimeKind.Utc, back.Dates["ms"].Kind);
+
+            // A reader that reports the indentation between the items reads the same dictionaries.
+            using (var reader = XmlReader.Create(new StringReader(xml)))
+                back = (Holder)new XmlSerializer(typeof(Holder)).Deserialize(reader);
+            Assert.Equal(2, back.Counts["б"]);
+            Assert.Equal(1.5, back.Rates[3]);
         }
 
         [Fact]

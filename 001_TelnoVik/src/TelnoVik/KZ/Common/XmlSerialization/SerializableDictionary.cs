@@ -121,6 +121,7 @@ namespace TelnoVik.KZ.Common.XmlSerialization
 
             if (wasEmpty)
                 return;
+            reader.MoveToContent();
 
             while (reader.NodeType != XmlNodeType.EndElement)
             {
@@ -208,10 +209,9 @@ namespace TelnoVik.KZ.Common.XmlSerialization
 
             if (type == typeof(DateTime))
             {
-                // Invariant culture writes month/day/year hours:minutes:seconds. Fractions of a
-                // second and DateTimeKind are not kept, and parsing yields Kind Unspecified.
-                toAttrStr = val => ((DateTime)(object)val).ToString(CultureInfo.InvariantCulture);
-                fromAttrStr = valStr => (T)(object)DateTime.Parse(valStr, CultureInfo.InvariantCulture);
+                // The round-trip format keeps fractions of a second and DateTimeKind.
+                toAttrStr = val => ((DateTime)(object)val).ToString("o", CultureInfo.InvariantCulture);
+                fromAttrStr = valStr => (T)(object)DateTime.Parse(valStr, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
                 return true;
             }
 

@@ -67,10 +67,15 @@ namespace TelnoVik.KZ.Reporting.Fss4
             if (!isModuleLoaded)
                 _xm.LoadModule(@"forms\fss4_new");
 
-            _xm.Call("Fss4FillReportData", _table, reportData);
-
-            if (!isModuleLoaded)
-                _xm.UnloadModule(@"forms\fss4_new");
+            try
+            {
+                _xm.Call("Fss4FillReportData", _table, reportData);
+            }
+            finally
+            {
+                if (!isModuleLoaded)
+                    _xm.UnloadModule(@"forms\fss4_new");
+            }
 
             // Registry values go on after the script fills the data, so they override what the
             // script wrote into these fields.

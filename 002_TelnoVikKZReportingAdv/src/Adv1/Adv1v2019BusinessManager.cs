@@ -115,7 +115,7 @@ namespace TelnoVik.KZ.Reporting.Adv.Adv1
                 СлужебнаяИнформация = new ТипСлужебнаяИнформация
                 {
                     GUID = guid,
-                    ДатаВремя = DateTime.Now.ToString("o")
+                    ДатаВремя = DateTime.UtcNow.ToString("s")
                 }
             };
 

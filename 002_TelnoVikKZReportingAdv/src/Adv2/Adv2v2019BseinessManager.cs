@@ -130,7 +130,7 @@ namespace TelnoVik.KZ.Reporting.Adv.Adv2
                                              ИзменившиесяДанные = GetPersonChangesInfo(person),
                                              ДатаЗаполнения = new ТипDate(ReportData.Title.Date),
                                          },
-                              СлужебнаяИнформация = new ТипСлужебнаяИнформация {GUID = guid, ДатаВремя = DateTime.Now.ToString("o")}
+                              СлужебнаяИнформация = new ТипСлужебнаяИнформация {GUID = guid, ДатаВремя = DateTime.UtcNow.ToString("s")}
                           };
             return fuf;
         }

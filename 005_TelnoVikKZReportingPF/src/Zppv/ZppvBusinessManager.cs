@@ -180,7 +180,7 @@ namespace TelnoVik.KZ.Reporting.PF.Zppv
 				СлужебнаяИнформация = new ТипСлужебнаяИнформация()
 				{
 					GUID = guid.ToString(),
-					ДатаВремя = DateTime.Now.ToString("o")
+					ДатаВремя = DateTime.UtcNow.ToString("s")
 				},
 			};
 		}

@@ -79,12 +79,12 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
             // Registry values go on after the script fills the data, so they override what the
             // script wrote into these fields.
-            FillСhangeFieldsTitleFromRef(reportData.Title);
+            FillChangeFieldsTitleFromRef(reportData.Title);
             UpdateReportDataFromRef(reportData);
             return reportData.Clone();
         }
 
-        private void FillСhangeFieldsTitleFromRef(Fss4TitleData data)
+        private void FillChangeFieldsTitleFromRef(Fss4TitleData data)
         {
             data.Okved = _enterprise.Var("ОКВЭД");
             data.PhoneNumber  = _enterprise.Var("ТЕЛП");

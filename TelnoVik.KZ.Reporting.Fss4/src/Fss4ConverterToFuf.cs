@@ -169,26 +169,26 @@ namespace TelnoVik.KZ.Reporting.Fss4
         /// Maps section 6 costs, with days in column 1 and sums in column 2. Prevention and unpaid
         /// amounts have sums only.
         /// </summary>
-        private void CostsToFuf(F4INFOClass F4INFO, Fss4Costs сosts)
+        private void CostsToFuf(F4INFOClass F4INFO, Fss4Costs costs)
         {
-            F4INFO.T6R3C1 = сosts.TravmaDays;
-            F4INFO.T6R3C2 = сosts.TravmaSum;
-            F4INFO.T6R13C1 = сosts.SovmTravmaDays;
-            F4INFO.T6R13C2 = сosts.SovmTravmaSum;
-            F4INFO.T6R4C1 = сosts.OtherOrgTravmaDays;
-            F4INFO.T6R4C2 = сosts.OtherOrgTravmaSum;
-            F4INFO.T6R8C1 = сosts.ProfDays;
-            F4INFO.T6R8C2 = сosts.ProfSum;
-            F4INFO.T6R14C1 = сosts.SovmProfDays;
-            F4INFO.T6R14C2 = сosts.SovmProfSum;
-            F4INFO.T6R9C1 = сosts.OtherOrgProfDays;
-            F4INFO.T6R9C2 = сosts.OtherOrgProfSum;
-            F4INFO.T6R5C1 = сosts.ResortDays;
-            F4INFO.T6R5C2 = сosts.ResortSum;
-            F4INFO.T6R6C1 = сosts.OtherOrgResortDays;
-            F4INFO.T6R6C2 = сosts.OtherOrgResortSum;
-            F4INFO.T6R10C2 = сosts.PreventActionSum;
-            F4INFO.T6R11C2 = сosts.UnpaidSum;
+            F4INFO.T6R3C1 = costs.TravmaDays;
+            F4INFO.T6R3C2 = costs.TravmaSum;
+            F4INFO.T6R13C1 = costs.SovmTravmaDays;
+            F4INFO.T6R13C2 = costs.SovmTravmaSum;
+            F4INFO.T6R4C1 = costs.OtherOrgTravmaDays;
+            F4INFO.T6R4C2 = costs.OtherOrgTravmaSum;
+            F4INFO.T6R8C1 = costs.ProfDays;
+            F4INFO.T6R8C2 = costs.ProfSum;
+            F4INFO.T6R14C1 = costs.SovmProfDays;
+            F4INFO.T6R14C2 = costs.SovmProfSum;
+            F4INFO.T6R9C1 = costs.OtherOrgProfDays;
+            F4INFO.T6R9C2 = costs.OtherOrgProfSum;
+            F4INFO.T6R5C1 = costs.ResortDays;
+            F4INFO.T6R5C2 = costs.ResortSum;
+            F4INFO.T6R6C1 = costs.OtherOrgResortDays;
+            F4INFO.T6R6C2 = costs.OtherOrgResortSum;
+            F4INFO.T6R10C2 = costs.PreventActionSum;
+            F4INFO.T6R11C2 = costs.UnpaidSum;
         }
 
         private void InjuredToFuf(F4INFOClass F4INFO, Fss4Injured injured)

@@ -12,7 +12,7 @@ using System.Xml.Serialization;
 namespace TelnoVik.KZ.Common.XmlSerialization
 {
     /// <summary>
-    /// Класс словаря, который можно сериализовать XML-cериализатором
+    /// Класс словаря, который можно сериализовать XML-сериализатором
     /// </summary>
     /// <typeparam name="TKey">Тип ключа элемента словаря</typeparam>
     /// <typeparam name="TValue">Тип значения элемента словаря</typeparam>

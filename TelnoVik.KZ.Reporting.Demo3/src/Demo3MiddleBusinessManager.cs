@@ -62,7 +62,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
         {
             // Treats anything within 1e-8 of zero as zero, so accruals and deductions that cancel
             // leave the employee out of the report.
-            return Math.Abs(data.Sum) > 0.00000001;
+            return Math.Abs(data.Sum) > CommonConsts.Epsilon;
         }
 
         public override Demo3MiddleReportData GenerateReportData()

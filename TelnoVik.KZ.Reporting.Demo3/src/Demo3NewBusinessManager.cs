@@ -42,7 +42,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
 					Code = row.CodeShortName,
 					IsNach = row.IsNach,
 					SumElem = sum,
-				})).Where(sum => minMonth <= sum.SumElem.m && sum.SumElem.m <= maxMonth).Where(sum => Math.Abs(sum.SumElem.Sum) > 1e-8).ToList();
+				})).Where(sum => minMonth <= sum.SumElem.m && sum.SumElem.m <= maxMonth).Where(sum => Math.Abs(sum.SumElem.Sum) > CommonConsts.Epsilon).ToList();
 			// Accruals add and deductions subtract: an accrual of 100 and a deduction of 30 give a
 			// net Sum of 70.
 			persData.Sum = sums.Sum(s => (s.IsNach ? 1 : -1) * s.SumElem.Sum);
@@ -56,7 +56,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
 				if (codeSum != null)
 				{
 					codeSum.Sum += value;
-					if (Math.Abs(codeSum.Sum) < 1e-8)
+					if (Math.Abs(codeSum.Sum) < CommonConsts.Epsilon)
 						persData.CodeSums.Remove(codeSum);
 				}
 				else
@@ -86,7 +86,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
 		/// </summary>
 		public override bool ShouldAcceptPersonData(Demo3NewPersonData data)
 		{
-			return Math.Abs(data.Sum) > 1e-8;
+			return Math.Abs(data.Sum) > CommonConsts.Epsilon;
 		}
 
 		public override Demo3NewReportData GenerateReportData()
@@ -238,7 +238,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
 				if (codeSum != null)
 				{
 					codeSum.Sum += persCodeSumm.Sum;
-					if (Math.Abs(codeSum.Sum) < 1e-8)
+					if (Math.Abs(codeSum.Sum) < CommonConsts.Epsilon)
 						PersonsSummary.CodeSums.Remove(codeSum);
 				}
 				else
@@ -253,12 +253,12 @@ namespace TelnoVik.KZ.Reporting.Demo3
 			// Keys are copied with ToList before the dictionary is read in the loop.
 			foreach (var codeKey in data.CodeSumsMap.Keys.ToList())
 			{
-				if (Math.Abs(data.CodeSumsMap[codeKey]) < 1e-8)
+				if (Math.Abs(data.CodeSumsMap[codeKey]) < CommonConsts.Epsilon)
 					continue;
 				if (PersonsSummary.CodeSumsMap.ContainsKey(codeKey))
 				{
 					double sum = PersonsSummary.CodeSumsMap[codeKey] + data.CodeSumsMap[codeKey];
-					if (Math.Abs(sum) < 1e-8)
+					if (Math.Abs(sum) < CommonConsts.Epsilon)
 						PersonsSummary.CodeSumsMap.Remove(codeKey);
 					else
 						PersonsSummary.CodeSumsMap[codeKey] = sum;
@@ -278,7 +278,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
 				if (codeSum != null)
 				{
 					codeSum.Sum -= persCodeSumm.Sum;
-					if (Math.Abs(codeSum.Sum) < 1e-8)
+					if (Math.Abs(codeSum.Sum) < CommonConsts.Epsilon)
 						PersonsSummary.CodeSums.Remove(codeSum);
 				}
 				else
@@ -294,12 +294,12 @@ namespace TelnoVik.KZ.Reporting.Demo3
 			}
 			foreach (var codeKey in data.CodeSumsMap.Keys.ToList())
 			{
-				if (Math.Abs(data.CodeSumsMap[codeKey]) < 1e-8)
+				if (Math.Abs(data.CodeSumsMap[codeKey]) < CommonConsts.Epsilon)
 					continue;
 				if (PersonsSummary.CodeSumsMap.ContainsKey(codeKey))
 				{
 					double sum = PersonsSummary.CodeSumsMap[codeKey] - data.CodeSumsMap[codeKey];
-					if (Math.Abs(sum) < 1e-8)
+					if (Math.Abs(sum) < CommonConsts.Epsilon)
 						PersonsSummary.CodeSumsMap.Remove(codeKey);
 					else
 						PersonsSummary.CodeSumsMap[codeKey] = sum;

@@ -1,5 +1,6 @@
 using System;
 using ReportSerializer.Attributes;
+using TelnoVik.KZ.Common;
 
 namespace TelnoVik.KZ.Reporting.Fss4
 {
@@ -41,7 +42,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
         /// </summary>
         public bool ShouldSerializeFOT()
         {
-            return Math.Abs(FOT) > 0.00000001;
+            return Math.Abs(FOT) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -49,7 +50,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeC1()
         {
-            return Math.Abs(C1) > 0.00000001;
+            return Math.Abs(C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -57,7 +58,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeC2()
         {
-            return Math.Abs(C2) > 0.00000001;
+            return Math.Abs(C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -65,7 +66,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeC3()
         {
-            return Math.Abs(C3) > 0.00000001;
+            return Math.Abs(C3) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -73,7 +74,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeFOTINV()
         {
-            return Math.Abs(FOTINV) > 0.00000001;
+            return Math.Abs(FOTINV) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -81,7 +82,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeI1()
         {
-            return Math.Abs(I1) > 0.00000001;
+            return Math.Abs(I1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -89,7 +90,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeI2()
         {
-            return Math.Abs(I2) > 0.00000001;
+            return Math.Abs(I2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -97,7 +98,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeI3()
         {
-            return Math.Abs(I3) > 0.00000001;
+            return Math.Abs(I3) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -105,7 +106,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeNC()
         {
-            return Math.Abs(NC) > 0.00000001;
+            return Math.Abs(NC) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -117,7 +118,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
         /// </summary>
         public bool ShouldSerializeRECKON()
         {
-            return Math.Abs(RECKON) > 0.00000001;
+            return Math.Abs(RECKON) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]

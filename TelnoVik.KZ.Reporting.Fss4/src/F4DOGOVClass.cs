@@ -1,5 +1,6 @@
 using System;
 using ReportSerializer.Attributes;
+using TelnoVik.KZ.Common;
 
 namespace TelnoVik.KZ.Reporting.Fss4
 {
@@ -24,7 +25,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeFOT_P()
         {
-            return Math.Abs(FOT_P) > 0.00000001;
+            return Math.Abs(FOT_P) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -32,7 +33,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeFOTINV_P()
         {
-            return Math.Abs(FOTINV_P) > 0.00000001;
+            return Math.Abs(FOTINV_P) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -40,7 +41,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeC1()
         {
-            return Math.Abs(C1) > 0.00000001;
+            return Math.Abs(C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -48,7 +49,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeI1()
         {
-            return Math.Abs(I1) > 0.00000001;
+            return Math.Abs(I1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -56,7 +57,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeC2()
         {
-            return Math.Abs(C2) > 0.00000001;
+            return Math.Abs(C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -64,7 +65,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeI2()
         {
-            return Math.Abs(I2) > 0.00000001;
+            return Math.Abs(I2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -72,7 +73,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeC3()
         {
-            return Math.Abs(C3) > 0.00000001;
+            return Math.Abs(C3) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -80,7 +81,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeI3()
         {
-            return Math.Abs(I3) > 0.00000001;
+            return Math.Abs(I3) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]

@@ -1,5 +1,6 @@
 using System;
 using ReportSerializer.Attributes;
+using TelnoVik.KZ.Common;
 
 namespace TelnoVik.KZ.Reporting.Fss4
 {
@@ -19,7 +20,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
             // Doubles are compared against a tolerance, not exact zero, so rounding residue such
             // as 1e-12 from summing amounts is still treated as zero and omitted, while 0.01 is
             // kept.
-            return Math.Abs(NC) > 0.00000001;
+            return Math.Abs(NC) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -27,7 +28,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeNC1()
         {
-            return Math.Abs(NC1) > 0.00000001;
+            return Math.Abs(NC1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -35,7 +36,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeNC2()
         {
-            return Math.Abs(NC2) > 0.00000001;
+            return Math.Abs(NC2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -43,7 +44,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeNC3()
         {
-            return Math.Abs(NC3) > 0.00000001;
+            return Math.Abs(NC3) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -51,7 +52,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT1R3C2()
         {
-            return Math.Abs(T1R3C2) > 0.00000001;
+            return Math.Abs(T1R3C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -59,7 +60,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeC1()
         {
-            return Math.Abs(C1) > 0.00000001;
+            return Math.Abs(C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -67,7 +68,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeC2()
         {
-            return Math.Abs(C2) > 0.00000001;
+            return Math.Abs(C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -75,7 +76,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeC3()
         {
-            return Math.Abs(C3) > 0.00000001;
+            return Math.Abs(C3) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -83,7 +84,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT1R5C2()
         {
-            return Math.Abs(T1R5C2) > 0.00000001;
+            return Math.Abs(T1R5C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -91,7 +92,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeI1()
         {
-            return Math.Abs(I1) > 0.00000001;
+            return Math.Abs(I1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -99,7 +100,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeI2()
         {
-            return Math.Abs(I2) > 0.00000001;
+            return Math.Abs(I2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -107,7 +108,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeI3()
         {
-            return Math.Abs(I3) > 0.00000001;
+            return Math.Abs(I3) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -168,7 +169,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R1C1()
         {
-            return Math.Abs(T7R1C1) > 0.00000001;
+            return Math.Abs(T7R1C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -176,7 +177,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R41C1()
         {
-            return Math.Abs(T7R41C1) > 0.00000001;
+            return Math.Abs(T7R41C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -184,7 +185,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R3C1()
         {
-            return Math.Abs(T7R3C1) > 0.00000001;
+            return Math.Abs(T7R3C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -192,7 +193,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R5C1()
         {
-            return Math.Abs(T7R5C1) > 0.00000001;
+            return Math.Abs(T7R5C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -200,7 +201,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R6C1()
         {
-            return Math.Abs(T7R6C1) > 0.00000001;
+            return Math.Abs(T7R6C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -208,7 +209,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R7C1()
         {
-            return Math.Abs(T7R7C1) > 0.00000001;
+            return Math.Abs(T7R7C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -216,7 +217,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R9C1()
         {
-            return Math.Abs(T7R9C1) > 0.00000001;
+            return Math.Abs(T7R9C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -224,7 +225,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R13C1()
         {
-            return Math.Abs(T7R13C1) > 0.00000001;
+            return Math.Abs(T7R13C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -232,7 +233,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R11C1()
         {
-            return Math.Abs(T7R11C1) > 0.00000001;
+            return Math.Abs(T7R11C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -240,7 +241,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R16C1()
         {
-            return Math.Abs(T7R16C1) > 0.00000001;
+            return Math.Abs(T7R16C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -248,7 +249,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R17C61()
         {
-            return Math.Abs(T7R17C61) > 0.00000001;
+            return Math.Abs(T7R17C61) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -256,7 +257,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R18C1()
         {
-            return Math.Abs(T7R18C1) > 0.00000001;
+            return Math.Abs(T7R18C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -264,7 +265,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R39C1()
         {
-            return Math.Abs(T7R39C1) > 0.00000001;
+            return Math.Abs(T7R39C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -272,7 +273,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R19C1()
         {
-            return Math.Abs(T7R19C1) > 0.00000001;
+            return Math.Abs(T7R19C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -280,7 +281,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R40C1()
         {
-            return Math.Abs(T7R40C1) > 0.00000001;
+            return Math.Abs(T7R40C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -288,7 +289,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R42C1()
         {
-            return Math.Abs(T7R42C1) > 0.00000001;
+            return Math.Abs(T7R42C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -296,7 +297,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R21C1()
         {
-            return Math.Abs(T7R21C1) > 0.00000001;
+            return Math.Abs(T7R21C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -304,7 +305,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R23C1()
         {
-            return Math.Abs(T7R23C1) > 0.00000001;
+            return Math.Abs(T7R23C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -312,7 +313,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R24C1()
         {
-            return Math.Abs(T7R24C1) > 0.00000001;
+            return Math.Abs(T7R24C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -320,7 +321,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R25C1()
         {
-            return Math.Abs(T7R25C1) > 0.00000001;
+            return Math.Abs(T7R25C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -328,7 +329,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R27C1()
         {
-            return Math.Abs(T7R27C1) > 0.00000001;
+            return Math.Abs(T7R27C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -336,7 +337,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R29C1()
         {
-            return Math.Abs(T7R29C1) > 0.00000001;
+            return Math.Abs(T7R29C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -344,7 +345,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R30C1()
         {
-            return Math.Abs(T7R30C1) > 0.00000001;
+            return Math.Abs(T7R30C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -352,7 +353,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R31C1()
         {
-            return Math.Abs(T7R31C1) > 0.00000001;
+            return Math.Abs(T7R31C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -360,7 +361,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R38C1()
         {
-            return Math.Abs(T7R38C1) > 0.00000001;
+            return Math.Abs(T7R38C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -368,7 +369,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R34C1()
         {
-            return Math.Abs(T7R34C1) > 0.00000001;
+            return Math.Abs(T7R34C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -376,7 +377,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT7R35C1()
         {
-            return Math.Abs(T7R35C1) > 0.00000001;
+            return Math.Abs(T7R35C1) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -396,7 +397,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT6R3C2()
         {
-            return Math.Abs(T6R3C2) > 0.00000001;
+            return Math.Abs(T6R3C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -412,7 +413,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT6R13C2()
         {
-            return Math.Abs(T6R13C2) > 0.00000001;
+            return Math.Abs(T6R13C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -428,7 +429,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT6R4C2()
         {
-            return Math.Abs(T6R4C2) > 0.00000001;
+            return Math.Abs(T6R4C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -444,7 +445,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT6R8C2()
         {
-            return Math.Abs(T6R8C2) > 0.00000001;
+            return Math.Abs(T6R8C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -460,7 +461,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT6R14C2()
         {
-            return Math.Abs(T6R14C2) > 0.00000001;
+            return Math.Abs(T6R14C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -476,7 +477,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT6R9C2()
         {
-            return Math.Abs(T6R9C2) > 0.00000001;
+            return Math.Abs(T6R9C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -492,7 +493,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT6R5C2()
         {
-            return Math.Abs(T6R5C2) > 0.00000001;
+            return Math.Abs(T6R5C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -508,7 +509,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT6R6C2()
         {
-            return Math.Abs(T6R6C2) > 0.00000001;
+            return Math.Abs(T6R6C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -519,7 +520,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
         /// </summary>
         public bool ShouldSerializeT6R10C2()
         {
-            return Math.Abs(T6R10C2) > 0.00000001;
+            return Math.Abs(T6R10C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]
@@ -527,7 +528,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
         public bool ShouldSerializeT6R11C2()
         {
-            return Math.Abs(T6R11C2) > 0.00000001;
+            return Math.Abs(T6R11C2) > CommonConsts.Epsilon;
         }
 
         [XmlAttribute]

@@ -42,9 +42,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
         {
             if (other == null)
                 return false;
-            string rendOur = GenericSerializer<Demo3NewReportData>.Serialize(this);
-            string rendRef = GenericSerializer<Demo3NewReportData>.Serialize(other);
-            return rendOur == rendRef;
+            return GenericSerializer<Demo3NewReportData>.Serialize(this) == GenericSerializer<Demo3NewReportData>.Serialize(other);
         }
 
         #endregion

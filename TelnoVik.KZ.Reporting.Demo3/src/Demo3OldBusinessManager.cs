@@ -119,10 +119,9 @@ namespace TelnoVik.KZ.Reporting.Demo3
             // Only employees whose number is in the passed persons are printed. The join keeps the
             // order of the full list, and a number that appears twice in persons yields that
             // employee twice.
-            var tns = persons.Select(p => (int?) p.Tn).ToList();
-            var repUnits = repData.СОТРУДНИК.Join(tns, s => (int?) s.TN, tn => tn,
-                                                  (s, tn) => tn.HasValue ? s : null);
-            repData.СОТРУДНИК = repUnits.Where(s => s != null).ToArray();
+            var tns = persons.Select(p => p.Tn).ToList();
+            var repUnits = repData.СОТРУДНИК.Join(tns, s => s.TN, tn => tn, (s, tn) => s);
+            repData.СОТРУДНИК = repUnits.ToArray();
 
             IOfficeService officeService = ManagersCommon.OfficeService;
             string templatePath = Path.GetFullPath(ManagersCommon.Options.UpdatePath(@"T_PFOND\demo3.xlt"));

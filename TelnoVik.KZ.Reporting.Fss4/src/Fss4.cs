@@ -270,7 +270,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
         var overpayFssDebtEndPeriod = TotalCosts - ExceedCostsFssDebt - Costs.Year - TotalTax;
         // Values at or below _eps are treated as zero, so rounding noise and negative results
         // never show up as an overpayment.
-        return overpayFssDebtEndPeriod > _eps ? overpayFssDebtEndPeriod : (double) 0;
+        return overpayFssDebtEndPeriod > _eps ? overpayFssDebtEndPeriod : 0;
       }
     }
 

@@ -21,7 +21,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
         /// </summary>
         public Fss4PersonData Clone()
         {
-            return (Fss4PersonData) Common.XmlSerialization.GenericSerializer<Fss4PersonData>.Deserialize(
+            return Common.XmlSerialization.GenericSerializer<Fss4PersonData>.Deserialize(
                                           Common.XmlSerialization.GenericSerializer<Fss4PersonData>.Serialize(this));
         }
 

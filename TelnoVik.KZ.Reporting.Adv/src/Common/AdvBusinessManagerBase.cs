@@ -130,7 +130,7 @@ namespace TelnoVik.KZ.Reporting.Adv.Common
             // Code 0 (not filled) is treated the same as 643, type "1"; 999 gives type "3"; any
             // other code gives type "2", with the country named only when the reference knows the
             // code.
-            if (citizenshipCode == 0 || citizenshipCode.ToString() == "643")
+            if (citizenshipCode == 0 || citizenshipCode == 643)
                 type = "1";
             else if (citizenshipCode == 999)
                 type = "3";

@@ -21,7 +21,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
         /// </summary>
         public void Fss4Print(IWorkbook book, object partData, Fss4ReportData reportData, DateTime curDate, IAdres addressParser)
         {
-            var x = (partData == null);
+            var printAll = partData == null;
             using (Progress pr = new Progress((uint) book.WorksheetsCount, "Печать отчета", ProgressFlags.RunNewThread, null))
             {
                 // The title sheet is always filled, even for a single section, because later
@@ -35,7 +35,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
                     );
                 pr.Increment();
 
-                if (x || partData is Fss4Basis)
+                if (printAll || partData is Fss4Basis)
                     PrintBasis(
                             book.GetWorksheet(2),
                             reportData.Basis
@@ -44,7 +44,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
                     book.GetWorksheet(2).Visible = false;
                 pr.Increment();
 
-                if (x || partData is Fss4HostOrgTable)
+                if (printAll || partData is Fss4HostOrgTable)
                     PrintHostOrgTable(
                             book.GetWorksheet(3),
                             reportData.HostOrgTable
@@ -53,7 +53,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
                     book.GetWorksheet(3).Visible = false;
                 pr.Increment();
 
-                if (x || partData is Fss4TaxCalculation)
+                if (printAll || partData is Fss4TaxCalculation)
                     PrintTaxCalculation(
                             book.GetWorksheet(4),
                             reportData.TaxCalculation
@@ -64,21 +64,21 @@ namespace TelnoVik.KZ.Reporting.Fss4
 
                 // Sheet 5 carries both costs and injuries, so each part is printed on its own
                 // condition, and the sheet is hidden only when partData is neither of them.
-                if (x || partData is Fss4Costs)
+                if (printAll || partData is Fss4Costs)
                     PrintCosts(
                             book.GetWorksheet(5),
                             reportData.Costs
                         );
-                if (x || partData is Fss4Injured)
+                if (printAll || partData is Fss4Injured)
                     PrintInjured(
                             book.GetWorksheet(5),
                             reportData.Injured
                         );
-                if (!x && !(partData is Fss4Costs) && !(partData is Fss4Injured))
+                if (!printAll && !(partData is Fss4Costs) && !(partData is Fss4Injured))
                     book.GetWorksheet(5).Visible = false;
                 pr.Increment();
 
-                if (x || partData is Fss4AttestRm)
+                if (printAll || partData is Fss4AttestRm)
                     PrintAttestRm(
                             book.GetWorksheet(6),
                             reportData.AttestRm
@@ -90,9 +90,9 @@ namespace TelnoVik.KZ.Reporting.Fss4
                 // For a full print the supplement sheet appears only when supplement data exists.
                 // When the supplement is requested alone, the title sheet is hidden as well, and
                 // sheet 7 stays visible even if DopOtchet is null, but it is left unfilled.
-                if ((x && reportData.DopOtchet != null) || partData is Fss4DopOtchet)
+                if ((printAll && reportData.DopOtchet != null) || partData is Fss4DopOtchet)
                 {
-                    if (!x)
+                    if (!printAll)
                         book.GetWorksheet(1).Visible = false;
 
                     if (reportData.DopOtchet != null)
@@ -383,15 +383,15 @@ namespace TelnoVik.KZ.Reporting.Fss4
         /// </summary>
         public void PrintDopOtchet(IWorksheet sh, Fss4DopOtchet dopOtchet, Fss4TitleData titleData, DateTime curDate)
         {
-            string setstr = "";
+            string periodName = "";
             switch (titleData.Quarter)
             {
-                case 3: setstr = "I квартал"; break;
-                case 6: setstr = "полугодие"; break;
-                case 9: setstr = "9 месяцев"; break;
-                case 12: setstr = "год"; break;
+                case 3: periodName = "I квартал"; break;
+                case 6: periodName = "полугодие"; break;
+                case 9: periodName = "9 месяцев"; break;
+                case 12: periodName = "год"; break;
             }
-            sh.Range("CM12").Value = setstr;
+            sh.Range("CM12").Value = periodName;
             sh.Range("DM12").Value = titleData.Year;
             // Address is printed here as the raw string, not parsed as on the title page.
             sh.Range("A16").Value = titleData.Organization + ", " + titleData.Address + ", " + titleData.RegistNum + ", " + titleData.Okved;

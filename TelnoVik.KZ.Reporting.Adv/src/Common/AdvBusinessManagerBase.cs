@@ -301,8 +301,8 @@ namespace TelnoVik.KZ.Reporting.Adv.Common
 
         protected IWorkbook CreateNewBook(IOfficeService officeService, DisposableList<IWorkbook> books)
         {
-            var pathToTempFile = Path.GetFullPath(ManagersCommon.Options.UpdatePath(WorkbookTemplatePath));
-            var book = officeService.OpenWorkbook(pathToTempFile);
+            var templatePath = Path.GetFullPath(ManagersCommon.Options.UpdatePath(WorkbookTemplatePath));
+            var book = officeService.OpenWorkbook(templatePath);
             books.Add(book);
             book.Caption = WorkbookCaption;
             return book;
@@ -314,14 +314,14 @@ namespace TelnoVik.KZ.Reporting.Adv.Common
         /// </summary>
         protected string[] SplitAddress(string address)
         {
-            var getAddressData = new string[4];
+            var addressLines = new string[4];
             _addressParser.Initial(address, 5000);
-            getAddressData[0] = string.Format("{0}", _addressParser.GetIndex());
+            addressLines[0] = string.Format("{0}", _addressParser.GetIndex());
             var adrSep = ManagersCommon.ScriptService.CreateScriptObject<IParamFuncRW>();
             adrSep.IInitialW(_addressParser.GetAdres("АДР_ИН", "ГНИ").ToUpper(), 41, 3, ",");
             for (uint i = 0; i < adrSep.Count(); i++)
-                getAddressData[i + 1] = adrSep.Get(i) ?? "";
-            return getAddressData;
+                addressLines[i + 1] = adrSep.Get(i) ?? "";
+            return addressLines;
         }
 
         /// <summary>
@@ -329,12 +329,12 @@ namespace TelnoVik.KZ.Reporting.Adv.Common
         /// </summary>
         protected string[] SplitDocumentIssuedBy(Passport document)
         {
-            var pass = new string[2];
+            var issuedByLines = new string[2];
             var adrSep = ManagersCommon.ScriptService.CreateScriptObject<IParamFuncRW>();
             adrSep.IInitialW(document.Kem.ToUpper(), 41, 2, ",");
             for (uint i = 0; i < adrSep.Count(); i++)
-                pass[i] = adrSep.Get(i) ?? "";
-            return pass;
+                issuedByLines[i] = adrSep.Get(i) ?? "";
+            return issuedByLines;
         }
     }
 }

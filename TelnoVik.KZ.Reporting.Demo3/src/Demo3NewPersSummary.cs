@@ -32,7 +32,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
         [XmlElement("CodeSumsM")]
         public CodeToSumDictionaryS CodeSumsMap { get; set; }
 
-        #region ICloneableTyped<PersData> Members
+        #region ICloneableTyped<Demo3NewPersSummary> Members
 
         /// <summary>
         /// Deep copy made by an XML round trip.

@@ -59,7 +59,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
         [XmlElement("CodeSums2")]
         public CodeToSumDictionaryS CodeSumsMap { get; set; }
 
-        #region ICloneableTyped<PersonData> Members
+        #region ICloneableTyped<Demo3NewPersonData> Members
 
         /// <summary>
         /// Deep copy through XML serialization; LsId is carried across only through LsIdStr.

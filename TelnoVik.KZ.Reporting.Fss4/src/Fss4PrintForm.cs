@@ -136,7 +136,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
             sh.Range("V28:AV28").FillWith(titleData.KPP, 3, c_filler, PrintHelpers.Alignment.Right);
             sh.Range("V30:BN30").FillWith(titleData.OGRN, 3, c_filler, PrintHelpers.Alignment.Right);
             sh.Range("V32:BN32").FillWith(titleData.PhoneNumber, 3, c_filler, PrintHelpers.Alignment.Right);
-            if (titleData.BudgetCode != 0)
+            if (titleData.BudgetCode != Fss4TitleData.BudgetCodeNone)
                 sh.Range("DH30").Value = titleData.BudgetCode;
             var addr = new Fss4Address(addressParser, titleData.Address);
             sh.Range("P35").Value = addr.AdresIndex;
@@ -158,7 +158,7 @@ namespace TelnoVik.KZ.Reporting.Fss4
             // Page-count cell on the title page, written as a fixed value and not computed from
             // the sheets actually printed.
             sh.Range("CX47:DF47").FillWith("006", 3, c_filler, PrintHelpers.Alignment.Right);
-            if (titleData.InsurantRepresentAssignee != 0)
+            if (titleData.InsurantRepresentAssignee != InsurantTypes.NotDefined)
                 sh.Range("O57").Value = titleData.InsurantRepresentAssignee;
             // Signer falls back to the head's name when no executor name is set.
             sh.Range("A60").Value = !string.IsNullOrEmpty(titleData.FioIspolnitel) ? titleData.FioIspolnitel : titleData.FioRuk;

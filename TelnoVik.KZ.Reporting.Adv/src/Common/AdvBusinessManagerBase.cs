@@ -63,7 +63,7 @@ namespace TelnoVik.KZ.Reporting.Adv.Common
 
         public override string[] GenerateFuf(string path, string strNumPack)
         {
-            var pathes = new List<string>();
+            var files = new List<string>();
 
             foreach (var person in PersonsAccessor.EnumeratePersons())
             {
@@ -73,7 +73,7 @@ namespace TelnoVik.KZ.Reporting.Adv.Common
                 var fileName = GenerateFileName(guid);
                 // With no target folder the file is written to the current directory with an extra
                 // ".tmp" suffix, and the full path is returned instead of the bare file name.
-                var fileTmp = path != null ? Path.Combine(path, fileName) : Path.Combine(Directory.GetCurrentDirectory(), fileName + ".tmp");
+                var filePath = path != null ? Path.Combine(path, fileName) : Path.Combine(Directory.GetCurrentDirectory(), fileName + ".tmp");
 
                 var fuf = GenerateAdvFuf(person, guid);
 
@@ -103,13 +103,13 @@ namespace TelnoVik.KZ.Reporting.Adv.Common
                     stream.SetLength(0);
                     xmlDocument.Save(stream);
 
-                    using (var fileStream = new FileStream(fileTmp, FileMode.Create))
+                    using (var fileStream = new FileStream(filePath, FileMode.Create))
                         stream.WriteTo(fileStream);
                 }
 
-                pathes.Add(path != null ? fileName : fileTmp);
+                files.Add(path != null ? fileName : filePath);
             }
-            return pathes.ToArray();
+            return files.ToArray();
         }
 
         private string GenerateFileName(string guid)

@@ -54,10 +54,10 @@ namespace TelnoVik.KZ.Reporting.PF.Common
         ///<summary>Возвращает значения констант по пространству имён отчёта</summary>
         public static NameSpacesPF CreateForReportDefaultNS(string defaultNS)
         {
-            var pathes = defaultNS.Split('/');
+            var segments = defaultNS.Split('/');
             // With no '/' at all the type is empty, which falls to the outer default branch.
-            string repType = pathes.Length > 1 ? pathes[pathes.Length-2] : "";
-            string version = pathes[pathes.Length - 1];
+            string repType = segments.Length > 1 ? segments[segments.Length-2] : "";
+            string version = segments[segments.Length - 1];
             return CreateForReportVersion(repType, version);
         }
 
@@ -153,12 +153,12 @@ namespace TelnoVik.KZ.Reporting.PF.Common
         ///<summary>Возвращает значение поля constNsType.fieldName</summary>
         private static string GetConstFieldValue(Type constNsType, string fieldName)
         {
-            var wiField = constNsType.GetField(fieldName);
+            var field = constNsType.GetField(fieldName);
             // A const string field is static, so GetValue(null) works for it; a missing or
             // non-string field is an error in the constants class.
-            if (wiField == null || wiField.FieldType != typeof(string))
+            if (field == null || field.FieldType != typeof(string))
                 throw new System.IO.InvalidDataException("Тип " + constNsType.Name + " не содержит поле " + fieldName + " типа String");
-            return (string)wiField.GetValue(null);
+            return (string)field.GetValue(null);
         }
         #endregion
 

@@ -120,8 +120,7 @@ namespace TelnoVik.KZ.Reporting.Demo3
             // order of the full list, and a number that appears twice in persons yields that
             // employee twice.
             var tns = persons.Select(p => p.Tn).ToList();
-            var repUnits = repData.СОТРУДНИК.Join(tns, s => s.TN, tn => tn, (s, tn) => s);
-            repData.СОТРУДНИК = repUnits.ToArray();
+            repData.СОТРУДНИК = repData.СОТРУДНИК.Join(tns, s => s.TN, tn => tn, (s, tn) => s).ToArray();
 
             IOfficeService officeService = ManagersCommon.OfficeService;
             string templatePath = Path.GetFullPath(ManagersCommon.Options.UpdatePath(@"T_PFOND\demo3.xlt"));
